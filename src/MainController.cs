@@ -108,9 +108,7 @@ public class MainController : MonoBehaviour
 
     void Start()
     {
-        // Searched again because Awake deactivates the car, and FindObjectOfType skips inactive
-        // objects, so this can leave car null until setCar.
-        car = FindObjectOfType<CarController>();        
+        countTargets = PlayerPrefs.GetInt("alltarget");
     }
 
     public void setCar()
@@ -600,6 +598,8 @@ public class MainController : MonoBehaviour
 
     public void StartGame()
     {
+        GetComponent<ScreenController>().showScreen(Enums.ScreenState.GameScreen);
+        setCar();
     }
 
     void OnDisable()
@@ -609,7 +609,7 @@ public class MainController : MonoBehaviour
 
     public void Back()
     {
-
+        GetComponent<ScreenController>().Back();
      }
     public void Reset()
     {

@@ -31,6 +31,7 @@ public class ScreenController : MonoBehaviour
 
     private void Start()
     {
+        StartCoroutine(waitStart());
     }
 
     private IEnumerator waitStart()

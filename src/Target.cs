@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.Cameras;
 
 public class Target : MonoBehaviour
 {
