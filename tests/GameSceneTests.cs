@@ -157,7 +157,7 @@ public class GameSceneTests : GameTest
     {
         EnterGame();
         StartEngine();
-        Do("send MainCamera GasDown", "send MainCamera RightDown", "frames 50", "key Escape", "frames 1");
+        Do("send MainCamera GasDown", "send MainCamera RightDown", "frames 50", "click Engine", "frames 50", "key Escape", "frames 1");
         Assert.Equal(0, Count("target_"));
         Assert.Equal(0, Get<float>("MainCamera", "MainController.speed"));
         Assert.Equal(0, Get<float>("MainCamera", "MainController.direction"));
@@ -165,7 +165,7 @@ public class GameSceneTests : GameTest
         Assert.Equal(Vector3.zero, Find("Car").transform.position);
         Assert.True(Find("StartScreen").activeSelf);
         Assert.DoesNotContain(Engine.objects, g => g.name == "SkidPrefab(Clone)" && g.activeSelf);
-        Do("frames 1");
+        Do("frames 60");
         Assert.False(Get<bool>("MainCamera", "MainController.engineOn"));
     }
 
