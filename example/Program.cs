@@ -125,10 +125,9 @@ public static class Game
             : g.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == names[0]);
         foreach (string name in names.Skip(1))
         {
-            Type type = value?.GetType();
-            while (type != null && type.GetMember(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Length == 0)
-                type = type.BaseType;
-            MemberInfo member = type?.GetMember(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)[0];
+            MemberInfo member = null;
+            for (Type type = value?.GetType(); type != null && member == null; type = type.BaseType)
+                member = type.GetMember(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault();
             value = member is FieldInfo f ? f.GetValue(value) : member is PropertyInfo p ? p.GetValue(value) : "no member: " + path;
         }
         return value ?? "null";

@@ -17,7 +17,6 @@ namespace UnityEngine
             float lengths = MathF.Sqrt((from.x * from.x + from.y * from.y) * (to.x * to.x + to.y * to.y));
             return lengths < 1e-15f ? 0 : MathF.Acos(Mathf.Clamp((from.x * to.x + from.y * to.y) / lengths, -1, 1)) * Mathf.Rad2Deg;
         }
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3

@@ -79,11 +79,6 @@ namespace UnityEngine
             Save();
         }
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 
     public static class Debug
