@@ -647,6 +647,16 @@ public class MainController : MonoBehaviour
 
         allTargets.Clear();
 
+        for (int i = 0; i < allOIL.Count; i++)
+        {
+            if (allOIL[i] != null)
+            {
+                Destroy(allOIL[i]);
+            }
+        }
+
+        allOIL.Clear();
+
         direction = 0;
         speed = 0;
 

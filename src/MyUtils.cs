@@ -15,8 +15,8 @@ public static class MyUtils
         {
             return null;
         }
-        // Returns null on no match; a source with no clip throws here.
-        return list.FirstOrDefault(s => s.clip.name == name);
+        // Returns null on no match; a source with no clip matches no name.
+        return list.FirstOrDefault(s => s.clip != null && s.clip.name == name);
     }
     public static AudioSource GetEmptySrc(this ICollection<AudioSource> list)
     {

@@ -159,6 +159,7 @@ public class GameSceneTests : GameTest
         StartEngine();
         Do("send MainCamera GasDown", "send MainCamera RightDown", "frames 50", "click Engine", "frames 50", "key Escape", "frames 1");
         Assert.Equal(0, Count("target_"));
+        Assert.Equal(0, Count("OIL_"));
         Assert.Equal(0, Get<float>("MainCamera", "MainController.speed"));
         Assert.Equal(0, Get<float>("MainCamera", "MainController.direction"));
         Assert.False(Find("Car").activeSelf);

@@ -104,7 +104,7 @@ public class RuleTests : GameTest
     public void HelpersFindSourcesTintImagesAndSaveBools()
     {
         AudioSource click = Find("click").GetComponent<AudioSource>(), empty = new GameObject("empty").AddComponent<AudioSource>();
-        Assert.Same(click, new[] { click }.GetElementAtName("click"));
+        Assert.Same(click, new[] { empty, click }.GetElementAtName("click"));
         Assert.Same(empty, new[] { click, empty }.GetEmptySrc());
         click.Play();
         Assert.Same(empty, new[] { click, empty }.GetNotPlaying());
