@@ -22,10 +22,9 @@ public class MoneyHandler : MonoBehaviour
             popup.inst.InitAddMoney(false);
         });
     }
-    private void OnDisable()
+    private void OnDestroy()
     {
-        // Ends the subscription so a disabled label is no longer updated; it stays ended after
-        // re-enabling, since Start runs only once.
+        // Ends the subscription with the label; Start runs only once, so a disabled label keeps it.
         disp.Dispose();
     }
     void Update()

@@ -340,6 +340,9 @@ namespace UnityEngine
                 foreach (Component c in g.components.ToArray())
                     if (c is Behaviour b && b.enabled)
                         Send(c, "OnDisable");
+            foreach (Component c in g.components.ToArray())
+                if (c.awoken)
+                    Send(c, "OnDestroy");
             foreach (Transform t in g.transform.children.ToArray())
                 Kill(t.gameObject);
             g.dead = true;
