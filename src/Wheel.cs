@@ -21,7 +21,7 @@ public class Wheel : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerU
         OnDrag(pos);
     }
     public void OnPointerUp(PointerEventData pos) {
-        bgImg.transform.rotation = Quaternion.Euler(0, 0, 0);
+        bgImg.transform.rotation = Quaternion.identity;
         lastAngle= 0;
         currentAngle = 0;
     }
@@ -41,11 +41,10 @@ public class Wheel : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerU
         }
     }
     private float angleBetweenPoints(Vector2 position1, Vector2 position2){
-        Vector2 diference = position2 - position1;
-        Vector2 verticalLine = new Vector2(1, 0);
+        Vector2 difference = position2 - position1;
         // Angle from the +X axis, turned into 0 to 360 using the cross-product sign.
-        float angle = Vector2.Angle(diference, verticalLine);
-        if (Vector3.Cross(diference, verticalLine).z > 0)
+        float angle = Vector2.Angle(difference, Vector2.right);
+        if (Vector3.Cross(difference, Vector2.right).z > 0)
             angle = 360 - angle;
         return angle;
     }
