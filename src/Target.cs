@@ -19,7 +19,7 @@ public class Target : MonoBehaviour
             return;
         }
 
-        if (col.gameObject.gameObject.tag.Equals("cam"))
+        if (col.gameObject.tag.Equals("cam"))
         {
             GenerateRessources.Instance.ValidateNewGeneratedZones(transform);
 

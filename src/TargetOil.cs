@@ -5,7 +5,7 @@ public class TargetOil : MonoBehaviour {
 	void OnTriggerEnter(Collider col)
 	{
 		// Only the object tagged "cam" collects the pickup; other colliders pass through.
-		if (col.gameObject.gameObject.tag.Equals ("cam")) {
+		if (col.gameObject.tag.Equals ("cam")) {
 			GenerateRessources.Instance.ValidateNewGeneratedZonesOIL (gameObject.transform);
 			SoundController.Instance.Play ("fuel");
 

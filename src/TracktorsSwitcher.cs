@@ -113,8 +113,8 @@ public class TracktorsSwitcher : MonoBehaviour {
 
 	public void REinitTruck(int index){
 		// Arrows are disabled at the ends even though the listeners also wrap the index.
-		left.interactable = index == 0 ? false : true;
-		right.interactable = index == 3 ? false : true   ;
+		left.interactable = index != 0;
+		right.interactable = index != 3;
 		// index must be valid for TruckSelectorList, TrckList and imageSelectorList alike.
 		ActualInfo = ObjectSaver.Instance.TruckSelectorList [index];
 		for(int i = 0; i < TrckList.Count; i++){
