@@ -267,9 +267,7 @@ public class MainController : MonoBehaviour
     }
     public void addTarget()
     {
-        GameObject actualTagetPrefab = ObjectSaver.Instance.GetActualTargetPrefab();
-
-        GameObject obj = GenerateRessources.Instance.Generate(actualTagetPrefab);
+        GameObject obj = GenerateRessources.Instance.Generate(ObjectSaver.Instance.GetActualTargetPrefab());
 
         obj.transform.parent = GetComponent<ScreenController>().gameScreen.transform;
 
@@ -280,9 +278,7 @@ public class MainController : MonoBehaviour
 
     public void addTargetOIL()
     {
-        GameObject OIL = ObjectSaver.Instance.OILPrefab;
-
-        GameObject oil = GenerateRessources.Instance.GenerateOIL(OIL);
+        GameObject oil = GenerateRessources.Instance.GenerateOIL(ObjectSaver.Instance.OILPrefab);
 
         oil.transform.parent = GetComponent<ScreenController>().gameScreen.transform;
 
