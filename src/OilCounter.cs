@@ -26,7 +26,7 @@ public class OilCounter
         oil = maxOil;
     }
 
-    public void AddIolValue()
+    public void AddOilValue()
     {
         oil = maxOil;
     }

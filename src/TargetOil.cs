@@ -11,7 +11,7 @@ public class TargetOil : MonoBehaviour {
 
 			MainController.GetInstance ().addTargetOIL ();
 
-			MainController.GetInstance ().OIL.AddIolValue ();
+			MainController.GetInstance ().OIL.AddOilValue ();
 
 			// Destroyed last so the calls above still run with this object alive.
 			Destroy (gameObject);
