@@ -30,7 +30,7 @@ public class TracktorsSwitcher : MonoBehaviour {
 	public float StartPositionY;
 	public float EndPositionY;
 	bool isDown;
-	Vector3 thisTouch;
+	Vector3 lastTouch;
 	void Start () {
 		left.onClick.AddListener (() =>   {
 			SoundController.Instance.Play ("click");
@@ -131,12 +131,12 @@ public class TracktorsSwitcher : MonoBehaviour {
 		coastTruckText.text =  GlobalObserver.inst.GetCoastValue(ActualInfo.thisCoastLockType).ToString();
 	}
 
-	public void TouchStatus(bool isDownPrivate){
+	public void TouchStatus(bool pressed){
 		
 		// Records the start point so the first Update frame rotates from here, not a stale
 		// position.
-		thisTouch = Input.mousePosition;
-		isDown = isDownPrivate;
+		lastTouch = Input.mousePosition;
+		isDown = pressed;
 
 	}
 	void Update(){
@@ -146,13 +146,13 @@ public class TracktorsSwitcher : MonoBehaviour {
 			Vector3 cur = Input.mousePosition;
 			// Horizontal drag per frame; 80 pixels turns every truck 10 degrees, against the drag
 			// direction.
-			float dist = cur.x - thisTouch.x;
+			float dist = cur.x - lastTouch.x;
 				Debug.Log ("dist "+dist);
 			foreach (GameObject m in TrckList) {
 				m.transform.Rotate (new Vector3 (0, -dist/8, 0));
 			}
 
-			thisTouch = cur;
+			lastTouch = cur;
 		}
 	}
 	}
